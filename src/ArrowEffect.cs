@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ArrowEffect : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	// The x scale ping-pongs to 0.98 to give a slight continuous pulse.
+	iTween.ScaleTo(gameObject,iTween.Hash("x",0.98 , "loopType",iTween.LoopType.pingPong,"speed",0.1f,"easeType",iTween.EaseType.linear));
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
