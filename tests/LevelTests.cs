@@ -136,7 +136,7 @@ public class LevelTests
 		string layout = "load 4\nat Halicopter -5.49 1.65\nat Hook 0 -1 Halicopter\nat Circles 2.38 -2.37\nadd Circles Drag2Control\n" +
 			"button Piker ObjectPick -\nbutton Next - NextScene\n";
 		for (int i = 1; i <= 5; i++)
-			layout += "at NuclearD" + i + " -5.49 -0.6\n";
+			layout += "at NuclearD" + i + (i == 1 ? " -5.49 -0.6\n" : " -5.49 -1.6\n");
 		Run (layout + "wait 0.5");
 		Assert.False (Live ("Piker"));
 		Run ("down Circles\ndrag 2.38 -3\nwait 1.5\nup\nwait 0.1");
@@ -147,10 +147,13 @@ public class LevelTests
 		Assert.Same (GameObject.Find ("Scene4").transform, GameObject.Find ("NuclearD1").transform.parent);
 		Near (-5.49f, 1.65f, At ("Halicopter"));
 		Assert.Equal (-5.49f, At ("Arrow").x, 0.01);
+		Assert.False (Live ("Piker"));
+		Run ("down Circles\ndrag 2.38 -3\nwait 1\nup\nwait 0.1");
+		Assert.True (Live ("Piker"));
 		for (int i = 2; i <= 4; i++)
 			Run ("down Piker\nup\nwait 12");
 		Run ("down Piker\nup\nwait 9");
-		Near (11.98f, -0.85f, At ("NuclearD5"));
+		Near (11.98f, -1.85f, At ("NuclearD5"));
 		Near (6.56f, -0.1f, At ("Next"));
 		Assert.Contains ("Loaded scene 5", Run ("down Next\nup\nwait 0.1"));
 	}
