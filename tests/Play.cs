@@ -28,11 +28,6 @@ public static class Play
 		return GameObject.Find (name).transform.position;
 	}
 
-	public static Vector3 Local (string name)
-	{
-		return GameObject.Find (name).transform.localPosition;
-	}
-
 	public static float Turn (string name)
 	{
 		return GameObject.Find (name).transform.localRotation.eulerAngles.z;
