@@ -106,7 +106,7 @@ public static class Program
 	{
 		Transform t = go.transform;
 		string line = string.Format (CultureInfo.InvariantCulture, "{0}: position {1} local {2} rotation {3:0.###} scale {4} {5} alpha {6:0.###}",
-			go.name, t.position, t.localPosition, t.localRotation.eulerAngles.z, t.localScale, go.activeSelf ? "active" : "inactive", go.GetComponent<SpriteRenderer> ().color.a);
+			go.name, t.position, t.localPosition, t.localRotation.eulerAngles.z, t.localScale, go.activeSelf ? "active" : "inactive", (go.components.Find (c => c is tk2dSprite) is tk2dSprite sprite ? sprite.color : go.GetComponent<SpriteRenderer> ().color).a);
 		foreach (Component c in go.components.ToArray ()) {
 			if (c is ParticleSystem particles)
 				line += " ParticleSystem" + (particles.isPlaying ? " playing" : " stopped");
