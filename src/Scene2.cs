@@ -151,6 +151,7 @@ public class Scene2 : MonoBehaviour {
 				Stops = false;
 				ITween.Rotations ("Halicopter", 0f, 0.4f, 0f, iTween.EaseType.linear , string.Empty, gameObject);
 				GameObject.Find ("Water").GetComponent<ParticleSystem> ().Stop ();
+				GameObject.Find ("WaterSoundLoop").GetComponent<AudioSource> ().Stop ();
 				GameObject.Find ("WaterBtn").GetComponent<tk2dButton> ().enabled = false;
 				GameObject.Find ("LeftBtn").GetComponent<BoxCollider> ().enabled = false;
 				GameObject.Find ("RigtBtn").GetComponent<BoxCollider> ().enabled = false;

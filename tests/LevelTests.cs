@@ -79,6 +79,7 @@ public class LevelTests
 		Assert.True (GameObject.Find ("FireMobile5").GetComponent<ParticleSystem> ().startColor.a <= 0);
 		Assert.True (Playing ("TaskP12"));
 		Assert.False (Playing ("Glow2"));
+		Assert.False (GameObject.Find ("WaterSoundLoop").GetComponent<AudioSource> ().isPlaying);
 		Assert.True (GameManager.Instance.Fire1 && GameManager.Instance.Fire2 && GameManager.Instance.Fire3 && GameManager.Instance.Fire4 && GameManager.Instance.Fire5);
 		Run ("wait 5");
 		Near (-3.45f, 4.54f, At ("Halicopter"));
