@@ -38,11 +38,11 @@ public class CollisionScript : MonoBehaviour
             if (other.name == "FireMobile1" && P1 == false)
             {
 
-                // Fades alpha by 0.008 per second of frame time, so a fire at alpha 1 takes about
-                // 125 seconds of overlap if only one coroutine runs.
+                // Fades alpha by counter, 0.008, per second of frame time, so a fire at alpha 1
+                // takes about 125 seconds of overlap if only one coroutine runs.
                 while (other.GetComponent<ParticleSystem>().startColor.a > 0)
                 {
-                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - 0.008f * Time.deltaTime);
+                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - counter * Time.deltaTime);
                     // A 0.001 second wait resumes about once per frame, so each step subtracts one
                     // frame's share.
                     yield return new WaitForSeconds(0.001f);
@@ -65,7 +65,7 @@ public class CollisionScript : MonoBehaviour
 
                 while (other.GetComponent<ParticleSystem>().startColor.a > 0)
                 {
-                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - 0.008f * Time.deltaTime);
+                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - counter * Time.deltaTime);
                     yield return new WaitForSeconds(0.001f);
                 }
                 GameObject.Find("TaskP3").GetComponent<ParticleSystem>().Play();
@@ -84,7 +84,7 @@ public class CollisionScript : MonoBehaviour
 
                 while (other.GetComponent<ParticleSystem>().startColor.a > 0)
                 {
-                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - 0.008f * Time.deltaTime);
+                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - counter * Time.deltaTime);
                     yield return new WaitForSeconds(0.001f);
                 }
                 GameObject.Find("TaskP3").GetComponent<ParticleSystem>().Play();
@@ -102,7 +102,7 @@ public class CollisionScript : MonoBehaviour
 
                 while (other.GetComponent<ParticleSystem>().startColor.a > 0)
                 {
-                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - 0.008f * Time.deltaTime);
+                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - counter * Time.deltaTime);
                     yield return new WaitForSeconds(0.001f);
                 }
                 GameObject.Find("TaskP1").GetComponent<ParticleSystem>().Play();
@@ -119,7 +119,7 @@ public class CollisionScript : MonoBehaviour
             {
                 while (other.GetComponent<ParticleSystem>().startColor.a > 0)
                 {
-                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - 0.008f * Time.deltaTime);
+                    other.GetComponent<ParticleSystem>().startColor = new Color(1, 1, 1, other.GetComponent<ParticleSystem>().startColor.a - counter * Time.deltaTime);
                     yield return new WaitForSeconds(0.001f);
                 }
 
