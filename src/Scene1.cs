@@ -66,7 +66,7 @@ public class Scene1 : MonoBehaviour {
 		// animation.
 		GameObject.Find ("Berior").GetComponent<tk2dSpriteAnimator> ().AnimationCompleted = CameraDone;
 	}
-	void CameraDone(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2){
+	void CameraDone(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip){
 		Destroy (GameObject.Find ("tk2dCamera").GetComponent<SmoothFollow2D>());
 		// The speed is scaled by the frame time of this one call, so the pan speed depends on the
 		// frame rate at that moment.
